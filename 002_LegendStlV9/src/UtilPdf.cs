@@ -57,19 +57,19 @@ namespace LegendStlV9
                     {
 
                         PdfC.SetLineWidth(2.0f);
-                        PdfC.SetColorStroke(iTextSharp.text.Color.BLACK);
+                        PdfC.SetColorStroke(iTextSharp.text.BaseColor.Black);
                     }
                     else if (Dot[0] == "10") //치수선
                     {
                         PdfC.SetLineWidth(0.8f);
-                        PdfC.SetColorStroke(iTextSharp.text.Color.BLACK);
+                        PdfC.SetColorStroke(iTextSharp.text.BaseColor.Black);
 
                     }
                     else  //면
                     {
                         PdfC.SetLineWidth(2.0f);
-                        PdfC.SetColorStroke(iTextSharp.text.Color.RED);
-                        PdfC.SetColorFill(iTextSharp.text.Color.BLACK); //모두 같은 색으로 함
+                        PdfC.SetColorStroke(iTextSharp.text.BaseColor.Red);
+                        PdfC.SetColorFill(iTextSharp.text.BaseColor.Black); //모두 같은 색으로 함
                     }
 
                    
