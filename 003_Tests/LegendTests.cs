@@ -74,6 +74,9 @@ namespace Tests
       Assert.True(Util.IsStringCorrupted("X" + hashed.Substring(1), Encoding.UTF8, out original));
       Assert.Null(original);
       Assert.True(Util.IsStringCorrupted(hashed.Substring(hashed.Length - 44), Encoding.UTF8, out original));
+      Assert.True(Util.IsStringCorrupted(hashed.Substring(0, hashed.Length - 1) + "!", Encoding.UTF8, out original));
+      Assert.True(Util.IsStringCorrupted(hashed.Substring(0, hashed.Length - 2) + "==", Encoding.UTF8, out original));
+      Assert.Null(original);
     }
   }
 }

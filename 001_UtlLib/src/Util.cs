@@ -79,7 +79,15 @@ namespace UtlLib
 
             string strHashed = strWithHash.Substring(strWithHash.Length - HASH_LENGTH);
             string strData = strWithHash.Substring(0, strWithHash.Length - HASH_LENGTH);
-            byte[] aHashed = Convert.FromBase64String(strHashed);
+            byte[] aHashed;
+            try
+            {
+                aHashed = Convert.FromBase64String(strHashed);
+            }
+            catch (FormatException)
+            {
+                aHashed = new byte[0];
+            }
 
             byte[] data = strEncoding.GetBytes(strData);
             SHA256Managed sha256hasher = new SHA256Managed();
@@ -88,7 +96,7 @@ namespace UtlLib
             bool bInValid = false;
             for (int iIndex = 0; iIndex < aComputed.Length; iIndex++)
             {
-                if (aComputed[iIndex] != aHashed[iIndex])
+                if (iIndex >= aHashed.Length || aComputed[iIndex] != aHashed[iIndex])
                 {
                     bInValid = true;
                     break;
