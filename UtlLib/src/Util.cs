@@ -17,12 +17,10 @@ namespace UtlLib
 
         public static string GetPassFromMacAdressAndDate(string strAdress, DateTime chT, string keyC)
         {
-            string strMacAdrHex = strAdress;
-            string[] aHex = strMacAdrHex.Split(':');
+            string[] aHex = strAdress.Split(':');
             if (aHex.Length == 1)
             {
-                string tmp = aHex[0];
-                aHex = tmp.Split('-');
+                aHex = aHex[0].Split('-');
             }
             string strMacAdr = string.Empty;
             for (int iIndex = 0; iIndex < aHex.Length; iIndex++)
