@@ -55,9 +55,9 @@ namespace UtlLib
             return strHash;
         }
 
-        public static string CreateStringHash(string strUnHashedString, System.Text.Encoding strEncoding)
+        public static string CreateStringHash(string strUnHashedString, System.Text.Encoding encoding)
         {
-            byte[] data = strEncoding.GetBytes(strUnHashedString);
+            byte[] data = encoding.GetBytes(strUnHashedString);
             SHA256Managed sha256hasher = new SHA256Managed();
             byte[] aHash = sha256hasher.ComputeHash(data);
             string strHashString = Convert.ToBase64String(aHash);
@@ -67,7 +67,7 @@ namespace UtlLib
             return strHashed;
         }
 
-        public static bool IsStringCorrupted(string strWithHash, System.Text.Encoding strEncoding, out string strOriginal)
+        public static bool IsStringCorrupted(string strWithHash, System.Text.Encoding encoding, out string strOriginal)
         {
             if (strWithHash.Length <= HASH_LENGTH)
             {
@@ -87,7 +87,7 @@ namespace UtlLib
                 aHashed = new byte[0];
             }
 
-            byte[] data = strEncoding.GetBytes(strData);
+            byte[] data = encoding.GetBytes(strData);
             SHA256Managed sha256hasher = new SHA256Managed();
             byte[] aComputed = sha256hasher.ComputeHash(data);
 
