@@ -35,7 +35,6 @@ namespace LegendStlV9
             int i;
             string[] SunStr;
             float twx, twy;
-            String exmsg, strR;
             try
             {
                 document = new Document();
@@ -137,9 +136,7 @@ namespace LegendStlV9
             }
             catch (Exception em)
             {
-                exmsg = em.Message.ToString();
-                strR = exmsg;
-                return strR;
+                return em.Message;
             }
             return "ok";
         }
