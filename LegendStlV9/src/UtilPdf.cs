@@ -16,9 +16,9 @@ namespace LegendStlV9
     {
         //aList: 종류+x,y+x,y+...
         //sunList: x+","+y+","+텍스트
-        public static string CreatePdf(string atrPath, List<string> aList, List<string> sunList)
+        public static string CreatePdf(string strPath, List<string> aList, List<string> sunList)
         {
-            if (atrPath == null || atrPath == string.Empty || aList == null || aList.Count == 0)
+            if (strPath == null || strPath == string.Empty || aList == null || aList.Count == 0)
             {
                 return "Data error";
             }
@@ -39,7 +39,7 @@ namespace LegendStlV9
             {
                 document = new Document();
                 
-                writer = PdfWriter.GetInstance(document, new System.IO.FileStream(atrPath, System.IO.FileMode.Create));
+                writer = PdfWriter.GetInstance(document, new System.IO.FileStream(strPath, System.IO.FileMode.Create));
                 document.Open();
 
                 PdfC = writer.DirectContent;
