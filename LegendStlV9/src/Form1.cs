@@ -12,7 +12,7 @@ namespace LegendStlV9
 {
   public class Form1 : Form
   {
-    private const float PAGE_HEIGHT = 842.0f;
+    private const int PAGE_HEIGHT = 842;
 
     internal List<string> aList = new List<string>();
     internal List<string> sunList = new List<string>();
@@ -22,7 +22,7 @@ namespace LegendStlV9
     public Form1()
     {
       Menu = new MainMenu(new MenuItem[] { new MenuItem("PDF出力", PdfClick) });
-      ClientSize = new Size(595, 842);
+      ClientSize = new Size(595, PAGE_HEIGHT);
       BackColor = Color.White;
     }
 
